@@ -1,0 +1,5 @@
+// Stand-in for the game's Boat.
+public class Boat
+{
+    public static bool IsDrivingLocally;
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game's Item.
+using UnityEngine;
+
+public class Item : MonoBehaviour
+{
+    public byte ID;
+}
