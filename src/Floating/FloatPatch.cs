@@ -1,4 +1,5 @@
 using HarmonyLib;
+using LifeSaver.LifeRing;
 using UnityEngine;
 
 namespace LifeSaver.Floating
@@ -27,32 +28,32 @@ namespace LifeSaver.Floating
 
         private static void Postfix(PlayerMovement __instance)
         {
-            Player player = PlayerRef.Invoke(__instance);
+            Player player = PlayerRef(__instance);
             
             if (player == null || player != Player.LocalPlayer)
                 return;
 
             // The allowed-jump count is written for the local player every step, even when
             // floating is off or no ring is held.
-            SwimJumpsAllowedRef.Invoke(__instance) = Settings.Dev.SwimJumpsAllowed.Value;
+            SwimJumpsAllowedRef(__instance) = Settings.Dev.SwimJumpsAllowed.Value;
 
             if (!Settings.FloatEnabled.Value)
                 return;
 
             // Only while the game already put the player in the water.
-            if (!IsSwimmingRef.Invoke(__instance) || __instance.OnBoat)
+            if (!IsSwimmingRef(__instance) || __instance.OnBoat)
                 return;
 
             if (Boat.IsDrivingLocally)
                 return;
 
-            if (!LifeSaver.LifeRing.LifeRingItem.IsLifeRing(player.Holding.HeldItem))
+            if (!LifeRingItem.IsLifeRing(player.Holding.HeldItem))
                 return;
 
             // Holding the ring keeps swim jumps refilled every physics step.
-            SwimJumpCountRef.Invoke(__instance) = 0;
+            SwimJumpCountRef(__instance) = 0;
 
-            Lift(player, RigRef.Invoke(__instance));
+            Lift(player, RigRef(__instance));
         }
 
         // Evaluated every physics step. Both ceilings can only move it further down.
