@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using HarmonyLib;
@@ -170,8 +169,7 @@ namespace LifeSaver.LifeRing
             Vector3 facing = Vector3.ProjectOnPlane(shop.forward, Vector3.up) + Vector3.forward * 0.0001f;
             float yaw = Quaternion.LookRotation(facing).eulerAngles.y;
 
-            bool foundFloor = TryFloor(ball, shop, out float floorY);
-            if (!foundFloor)
+            if (!TryFloor(ball, shop, out float floorY))
                 floorY = ball.y - LifeRingModel.RingOuterRadius * scale;
 
             Vector3 start = new Vector3(ball.x, floorY + LifeRingModel.RingOuterRadius * scale + StartGap, ball.z);
